@@ -1,0 +1,33 @@
+using UnityEngine;
+using GoogleMobileAds.Api;
+public class AdmobBanner : MonoBehaviour
+{
+ // These are the ids to the Banner on Admob.
+   public string AppIDAdmob;
+    public string bannerId;
+
+    BannerView bannerView;
+   
+    // Start is called before the first frame update
+    void Start()
+    {
+        // initialize Admob SDK
+        MobileAds.Initialize(AppIDAdmob);
+       
+    }
+
+    public void ShowBannerAdd()
+    {
+        // Each call creates a new bottom banner, and the field keeps only the latest one.
+        bannerView = new BannerView(bannerId, AdSize.Banner, AdPosition.Bottom);
+        AdRequest request = new AdRequest.Builder().Build();
+        bannerView.LoadAd(request);
+        bannerView.Show();
+    }
+ 
+    public void HideBannerAd()
+    {
+        // Needs ShowBannerAdd to have run first, since bannerView is set only there.
+        bannerView.Hide();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// It has no members, so attaching it adds no behaviour.
+/// </summary>
+public class DetectCollisionOnForward : MonoBehaviour
+{
+    #region MonoBehaviour Functions
+
+    #endregion
+}
