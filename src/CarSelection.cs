@@ -35,14 +35,14 @@ public class Carselection : MonoBehaviour
     {
         // Each label shows views still needed, which is the required count minus the stored value.
         // Four required with one stored shows 3.
-        car14_adsnum.text = (2 - PlayerPrefs.GetInt("Car14_twovid")).ToString();
-        car15_adsnum.text = (2 - PlayerPrefs.GetInt("Car15_twovid")).ToString();
-        car17_adsnum.text = (2 - PlayerPrefs.GetInt("Car17_twovid")).ToString();
-        car23_adsnum.text = (3 - PlayerPrefs.GetInt("Car23_threevid")).ToString();
-        car25_adsnum.text = (4 - PlayerPrefs.GetInt("Car25_fourvid")).ToString();
-        car26_adsnum.text = (4 - PlayerPrefs.GetInt("Car26_fourvid")).ToString();
-        car28_adsnum.text = (4 - PlayerPrefs.GetInt("Car28_fourvid")).ToString();
-        car29_adsnum.text = (4 - PlayerPrefs.GetInt("Car29_fourvid")).ToString();
+        car14_adsnum.text = (2 - PlayerPrefs.GetInt("Car14")).ToString();
+        car15_adsnum.text = (2 - PlayerPrefs.GetInt("Car15")).ToString();
+        car17_adsnum.text = (2 - PlayerPrefs.GetInt("Car17")).ToString();
+        car23_adsnum.text = (3 - PlayerPrefs.GetInt("Car23")).ToString();
+        car25_adsnum.text = (4 - PlayerPrefs.GetInt("Car25")).ToString();
+        car26_adsnum.text = (4 - PlayerPrefs.GetInt("Car26")).ToString();
+        car28_adsnum.text = (4 - PlayerPrefs.GetInt("Car28")).ToString();
+        car29_adsnum.text = (4 - PlayerPrefs.GetInt("Car29")).ToString();
         once = false;
 
         // A car unlocks every 4 won levels. LevelNumber 6 gives 6 % 4 = 2, so the text reads "Win

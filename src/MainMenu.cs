@@ -117,7 +117,7 @@ public class MainMenu : MonoBehaviour
                     PlayerPrefs.SetInt("Car26", 0);
                     PlayerPrefs.SetInt("Car28", 0);
                     PlayerPrefs.SetInt("Car29", 0);
-                    PlayerPrefs.SetInt("car30", 0);
+                    PlayerPrefs.SetInt("Car30", 0);
                     PlayerPrefs.SetInt("AdsUnlock", 0);
                 }
         }

@@ -62,7 +62,7 @@ namespace UnityStandardAssets.Utility
             oneTime = false;
             oneTimeAdd = false;
             StaticVariables.levelcompleted = false;
-            StaticVariables.levelcompleted = false;
+            StaticVariables.levelFailed = false;
             StaticVariables.newCarUnlocked = false;
             StaticVariables.started = false;
             StaticVariables.watchVideo = false;
@@ -514,6 +514,7 @@ namespace UnityStandardAssets.Utility
 
 
             string eventName = "af_rate";
+            AppsFlyer.trackRichEvent(eventName, new Dictionary<string, string>());
 
         }
 

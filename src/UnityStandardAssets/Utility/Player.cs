@@ -56,7 +56,8 @@ namespace UnityStandardAssets.Utility
             else if ((PlayerPrefs.GetInt("LevelNumber") >= 4 && PlayerPrefs.GetInt("LevelNumber") <= 7)
                 || (PlayerPrefs.GetInt("LevelNumber") == 18 || PlayerPrefs.GetInt("LevelNumber") == 19 ||
                    PlayerPrefs.GetInt("LevelNumber") == 25 || PlayerPrefs.GetInt("LevelNumber") == 30 ||
-                   PlayerPrefs.GetInt("LevelNumber") == 36 || PlayerPrefs.GetInt("LevelNumber") == 43 ||
+                   PlayerPrefs.GetInt("LevelNumber") == 36 || PlayerPrefs.GetInt("LevelNumber") == 37 ||
+                   PlayerPrefs.GetInt("LevelNumber") == 43 ||
                    PlayerPrefs.GetInt("LevelNumber") == 47))
             {
                 leftSkid.GetComponent<TrailRenderer>().material = yellowishMaterial;
