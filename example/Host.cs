@@ -81,7 +81,7 @@ public static class Host
         }
         catch (MissingObject e)
         {
-            Console.WriteLine("no active object named " + e.Message);
+            Console.WriteLine(e.Message);
         }
         catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
         {
@@ -92,10 +92,10 @@ public static class Host
 
     sealed class MissingObject : Exception
     {
-        public MissingObject(string name) : base(name) { }
+        public MissingObject(string message) : base(message) { }
     }
 
-    static GameObject Find(string name) => GameObject.Find(name) ?? throw new MissingObject(name);
+    static GameObject Find(string name) => GameObject.Find(name) ?? throw new MissingObject("no active object named " + name);
 
     /// <summary>A button's On Click, an event trigger or a joystick binding: the method on the object's script that has it.</summary>
     static void Click(GameObject target, string methodName, string[] args)
@@ -123,26 +123,34 @@ public static class Host
         }
         if (type == typeof(GameObject))
         {
-            return Find(word);
+            return Resources.FindObjectsOfTypeAll<GameObject>().FirstOrDefault(o => o.name == word) ?? throw new MissingObject("no object named " + word);
         }
         return type == typeof(string) ? word : Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
     }
 
+    /// <summary>A finger moves a list or a slider over five frames, then it rests for one.</summary>
     static void Drag(GameObject target, float position)
     {
         ScrollRect scroll = target.GetComponent<ScrollRect>();
         Slider slider = target.GetComponent<Slider>();
-        if (scroll != null)
-        {
-            scroll.horizontalNormalizedPosition = position;
-        }
-        else if (slider != null)
-        {
-            slider.value = slider.minValue + position * (slider.maxValue - slider.minValue);
-        }
-        else
+        if (scroll == null && slider == null)
         {
             Console.WriteLine(target.name + " is no scroll list or slider");
+            return;
+        }
+        float from = scroll != null ? scroll.horizontalNormalizedPosition : (slider.value - slider.minValue) / (slider.maxValue - slider.minValue);
+        for (int step = 1; step <= 5; step++)
+        {
+            float at = step == 5 ? position : from + (position - from) * step / 5f;
+            if (scroll != null)
+            {
+                scroll.horizontalNormalizedPosition = at;
+            }
+            else
+            {
+                slider.value = slider.minValue + at * (slider.maxValue - slider.minValue);
+            }
+            SceneManager.RunFrame();
         }
         SceneManager.RunFrame();
     }

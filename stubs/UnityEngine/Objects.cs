@@ -35,6 +35,15 @@ namespace UnityEngine
         }
     }
 
+    public static class Resources
+    {
+        /// <summary>Every loaded object, or component, of type T, inactive ones included.</summary>
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            return Engine.objects.SelectMany(o => o.components.Cast<Object>().Prepend(o)).OfType<T>().ToArray();
+        }
+    }
+
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
