@@ -112,7 +112,9 @@ public static class Scenes
     {
         // CarLoader comes first, so its Start places the chosen car before the other scripts look for the Player.
         CarLoader carLoader = Make("CarLoader").AddComponent<CarLoader>();
-        Make("SpawnPoint", "SpawnPoint").AddComponent<DrawGizmos>();
+        GameObject spawnPoint = Make("SpawnPoint", "SpawnPoint");
+        spawnPoint.transform.position = new Vector3(-20f, 0f, 0f);
+        spawnPoint.AddComponent<DrawGizmos>();
         Slider health = Add<Slider>("HealthSlider"), distance = Add<Slider>("DistanceSlider");
         Text healthText = Add<Text>("HealthText"), distanceText = Add<Text>("DistanceText");
         AudioSource hitSound = Add<AudioSource>("HitSound"), failSound = Add<AudioSource>("LevelFailSound");
