@@ -213,7 +213,7 @@ public class RaceTests
         Assert.Equal("af_achievement_unlocked", LastEvent);
         Do("click GameManager Collect", "wait 0.2");
         Assert.Equal("MainMenu", ActiveScene);
-        Assert.False(Find("Lock1").activeSelf);
+        Assert.False(Shown("Lock1"));
     }
 
     [Fact]
