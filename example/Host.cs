@@ -79,13 +79,9 @@ public static class Host
                     break;
             }
         }
-        catch (MissingObject e)
+        catch (Exception e)
         {
-            Console.WriteLine(e.Message);
-        }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
-        {
-            Console.WriteLine("bad command: " + line);
+            Console.WriteLine(e is MissingObject ? e.Message : e.GetType().Name + ": " + e.Message);
         }
         return true;
     }

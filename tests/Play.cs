@@ -14,11 +14,24 @@ using Xunit;
 /// </summary>
 static class Play
 {
-    static Play() => Scenes.Register();
+    static Play()
+    {
+        Scenes.Register();
+        SceneManager.Register("Empty", () => { });
+    }
 
     /// <summary>Clean state, the save set by prepare, then the scene loaded and started.</summary>
     public static void Load(string scene, Action prepare = null)
     {
+        // The scene before runs its last frame ahead of the clean state; its errors belong to its own test.
+        SceneManager.LoadScene("Empty");
+        try
+        {
+            SceneManager.RunFrame();
+        }
+        catch (Exception)
+        {
+        }
         PlayerPrefs.DeleteAll();
         UnityEngine.Time.timeScale = 1f;
         UnityEngine.Time.fixedDeltaTime = 0.02f;

@@ -21,6 +21,7 @@ namespace UnityEngine
         private static readonly List<(MonoBehaviour owner, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static double fixedTime;
+        private static Exception firstError;
 
         private sealed class Routine
         {
@@ -108,8 +109,22 @@ namespace UnityEngine
             {
                 if (behaviour.started && !behaviour.destroyed && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                 {
-                    Call(behaviour, message, null);
+                    Guarded(() => Call(behaviour, message, null));
                 }
+            }
+        }
+
+        /// <summary>As in Unity, a script's exception is reported and the frame goes on; the first one is thrown once the frame ends.</summary>
+        private static void Guarded(Action call)
+        {
+            try
+            {
+                call();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.GetType().Name + ": " + e.Message);
+                firstError = firstError ?? e;
             }
         }
 
@@ -149,10 +164,13 @@ namespace UnityEngine
                 if (behaviour.awoken && !behaviour.started && !behaviour.destroyed)
                 {
                     behaviour.started = true;
-                    if (Call(behaviour, "Start", null) is IEnumerator steps)
+                    Guarded(() =>
                     {
-                        StartCoroutine(behaviour, steps);
-                    }
+                        if (Call(behaviour, "Start", null) is IEnumerator steps)
+                        {
+                            StartCoroutine(behaviour, steps);
+                        }
+                    });
                 }
             }
 
@@ -175,9 +193,16 @@ namespace UnityEngine
                 {
                     routines.Remove(routine);
                 }
-                else if (frame >= routine.readyFrame && time >= routine.readyTime - 1e-6 && !Step(routine))
+                else if (frame >= routine.readyFrame && time >= routine.readyTime - 1e-6)
                 {
                     routines.Remove(routine);
+                    Guarded(() =>
+                    {
+                        if (Step(routine))
+                        {
+                            routines.Add(routine);
+                        }
+                    });
                 }
             }
             foreach (var invoke in invokes.ToArray())
@@ -189,7 +214,7 @@ namespace UnityEngine
                 else if (time >= invoke.due - 1e-6)
                 {
                     invokes.Remove(invoke);
-                    Call(invoke.owner, invoke.method, null);
+                    Guarded(() => Call(invoke.owner, invoke.method, null));
                 }
             }
             Each("LateUpdate");
@@ -197,6 +222,12 @@ namespace UnityEngine
             Input.scrollWheel = 0f;
             Input.current = new Touch[0];
             SceneManagement.SceneManager.EndOfFrame();
+            if (firstError != null)
+            {
+                Exception error = firstError;
+                firstError = null;
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
         }
 
         /// <summary>The old scene's objects, coroutines and Invokes go; the new one is built, then woken.</summary>
