@@ -278,7 +278,7 @@ public static class Scenes
         Add<Animator>("HelicopterBody", parent: backup.helicopter);
 
         CameraSwitch cameraSwitch = Make("CameraSwitch").AddComponent<CameraSwitch>();
-        cameraSwitch.objects = new[] { Make("ChaseCamera"), Make("TopCamera", active: false) };
+        cameraSwitch.objects = new[] { Add<Camera>("ChaseCamera").gameObject, Add<Camera>("TopCamera", false).gameObject };
         cameraSwitch.text = Add<Text>("CameraName");
         Add<TextMeshProUGUI>("TimeScale").gameObject.AddComponent<AdjustTimeScale>();
         Add<LevelReset>("LevelResetButton");
