@@ -97,9 +97,10 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Enabled scripts on active objects, checked as the walk reaches each one.</summary>
         private static IEnumerable<MonoBehaviour> Running()
         {
-            return objects.ToArray().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray())
+            return objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray())
                 .Where(b => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy);
         }
 
@@ -107,7 +108,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in Running())
             {
-                if (behaviour.started && !behaviour.destroyed && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
+                if (behaviour.started)
                 {
                     Guarded(() => Call(behaviour, message, null));
                 }
@@ -161,7 +162,7 @@ namespace UnityEngine
 
             foreach (MonoBehaviour behaviour in Running())
             {
-                if (behaviour.awoken && !behaviour.started && !behaviour.destroyed)
+                if (behaviour.awoken && !behaviour.started)
                 {
                     behaviour.started = true;
                     Guarded(() =>
