@@ -28,20 +28,18 @@ namespace UnityEngine
         }
 
         /// <summary>The active objects of the loaded scene, or their components, of type T.</summary>
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object => Loaded<T>(o => o.activeInHierarchy);
+
+        internal static T[] Loaded<T>(Func<GameObject, bool> keep) where T : Object
         {
-            return Engine.objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.Cast<Object>().Prepend(o)).OfType<T>().ToArray();
+            return Engine.objects.Where(keep).SelectMany(o => o.components.Cast<Object>().Prepend(o)).OfType<T>().ToArray();
         }
     }
 
     public static class Resources
     {
         /// <summary>Every loaded object, or component, of type T, inactive ones included.</summary>
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object
-        {
-            return Engine.objects.SelectMany(o => o.components.Cast<Object>().Prepend(o)).OfType<T>().ToArray();
-        }
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.Loaded<T>(o => true);
     }
 
     public sealed class GameObject : Object
