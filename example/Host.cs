@@ -66,6 +66,9 @@ public static class Host
                 case "exit":
                     Contact(words[0], Find(words[1]), Find(words[2]));
                     break;
+                case "show" when words.Length > 1:
+                    ShowObject(Argument(typeof(GameObject), words[1]) as GameObject);
+                    break;
                 case "show":
                     Show();
                     break;
@@ -175,7 +178,7 @@ public static class Host
 
     static void Show()
     {
-        Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
+        Console.WriteLine("scene " + SceneManager.GetActiveScene().name + ", time scale " + Time.timeScale);
         foreach (GameObject shown in Object.FindObjectsOfType<GameObject>())
         {
             string text = shown.GetComponent<Text>()?.text ?? shown.GetComponent<TextMeshProUGUI>()?.text;
@@ -188,6 +191,21 @@ public static class Host
             {
                 Console.WriteLine("  " + shown.name + parts);
             }
+        }
+    }
+
+    /// <summary>One object, inactive ones included, as a player would see and hear it.</summary>
+    static void ShowObject(GameObject shown)
+    {
+        Console.WriteLine(shown.name + (shown.activeInHierarchy ? " active at " : " inactive at ") + shown.transform.position);
+        foreach (Component component in Resources.FindObjectsOfTypeAll<Component>().Where(c => c.gameObject == shown && !(c is Transform)))
+        {
+            string parts = (component is Behaviour { enabled: false } || component is Collider { enabled: false } ? " off" : "")
+                + (component is AudioSource sound ? (sound.isPlaying ? " playing" : " stopped") + ", volume " + sound.volume : "")
+                + (component is Light light ? " intensity " + light.intensity : "")
+                + (component is TrailRenderer { material: not null } trail ? " material " + trail.material.name : "")
+                + (component is Image { sprite: not null } image ? " sprite " + image.sprite.name : "");
+            Console.WriteLine("  " + component.GetType().Name + parts);
         }
     }
 

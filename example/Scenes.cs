@@ -68,6 +68,7 @@ public static class Scenes
         menu.renewSubscrption = Add<Image>("RenewSubscription", false);
         menu.coins = Add<Text>("Coins");
         menu.bgSound = Add<AudioSource>("BgSound");
+        menu.bgSound.Play();
         menu.clickSound = Add<AudioSource>("ClickSound");
         menu.vip_BuyButton = Add<Button>("VipBuyButton");
         menu.startingCoins = 500;
@@ -188,13 +189,15 @@ public static class Scenes
         manager.levelsToUnlockCar = Add<Text>("LevelsToUnlockCarText");
         manager.CountdownSound = Add<AudioSource>("CountdownSound");
         manager.gameSound = Add<AudioSource>("GameSound");
+        manager.gameSound.Play();
         manager.carSound = carSound;
         manager.levelUpSound = Add<AudioSource>("LevelUpSound");
         manager.levelFailSound = failSound;
         manager.hitsound = hitSound;
         manager.engineRunningduring321 = Add<AudioSource>("EngineSound");
+        manager.engineRunningduring321.Play();
         manager.soundClip = new AudioClip { name = "Countdown" };
-        manager.watchVideo = Add<Button>("WatchVideoButton", false);
+        manager.watchVideo = Add<Button>("WatchVideoButton", false, manager.levelFailedImage.gameObject);
         manager.vip_BuyButton = Add<Button>("VipBuyButton");
         manager.unityAds = Make("UnityAds").AddComponent<UnityAds>();
         SetAds(manager.unityAds, "rewardedVideo");
