@@ -18,7 +18,11 @@ public class AdmobBanner : MonoBehaviour
 
     public void ShowBannerAdd()
     {
-        // Each call creates a new bottom banner, and the field keeps only the latest one.
+        // Each call replaces the banner with a new bottom one, destroying the one before.
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         bannerView = new BannerView(bannerId, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);

@@ -22,6 +22,12 @@ public class AdmobInterstitial : MonoBehaviour
         
     }
 
+    void OnDestroy()
+    {
+        interstitialAd.OnAdClosed -= HandlerOnClosed;
+        interstitialAd.Destroy();
+    }
+
     /// <summary>
     /// Runs when the ad closes. With a new car it resumes time and swaps the level-complete image
     /// for the unlocked-car image; otherwise it reloads the active scene.

@@ -43,4 +43,9 @@ public class AdmobInterstitialNew : MonoBehaviour
             ShowInterstitialAd();
         }
     }
+
+    void OnDestroy()
+    {
+        interstitialAd.Destroy();
+    }
 }

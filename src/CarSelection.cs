@@ -314,6 +314,7 @@ public class Carselection : MonoBehaviour
             if (timer <= 0.0f)
             {
                 once = false;
+                timer = 1.3f;
                 // Any stored value from 1 to 4 lets the car load; 0 or any other value does
                 // nothing.
                 if (PlayerPrefs.GetInt("Car" + StaticVariables.selectedPanId) == 1 || PlayerPrefs.GetInt("Car" + StaticVariables.selectedPanId)==2 || PlayerPrefs.GetInt("Car" + StaticVariables.selectedPanId) == 3 || PlayerPrefs.GetInt("Car" + StaticVariables.selectedPanId) == 4)

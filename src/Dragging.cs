@@ -1,16 +1,17 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Each moved frame compares the current touch against where it began, so a held drag keeps nudging
-/// the player every frame until the finger lifts.
+/// Each moved frame compares the current touch against where its finger began, so a held drag keeps
+/// nudging the player every frame until the finger lifts.
 /// </summary>
 public class Dragging : MonoBehaviour{
 
 	public GameObject Player;
 	public bool up,down,left,right;
 	public float xMoved,yMoved;
-	Touch initTouch;
+	Dictionary<int, Touch> initTouch = new Dictionary<int, Touch>();
 	bool swiped;
 	public bool started;
 	float distance;
@@ -32,15 +33,15 @@ public class Dragging : MonoBehaviour{
 	void Update () {
 		foreach (Touch thisTouch in Input.touches) {
 			if(thisTouch.phase == TouchPhase.Began) {
-                initTouch = thisTouch;
+                initTouch[thisTouch.fingerId] = thisTouch;
 			}
 			else {
 				if(thisTouch.phase == TouchPhase.Moved) {
 					swiped = true; 
 					// Positive xMoved means the finger went left of its start, so the player moves
 					// by -3 on x; the left/right/up/down flags block a direction when set.
-					xMoved = initTouch.position.x - thisTouch.position.x ;
-					float yMoved = initTouch.position.y - thisTouch.position.y ;
+					xMoved = initTouch.GetValueOrDefault(thisTouch.fingerId).position.x - thisTouch.position.x ;
+					float yMoved = initTouch.GetValueOrDefault(thisTouch.fingerId).position.y - thisTouch.position.y ;
 					float distance = Mathf.Sqrt (xMoved * xMoved + yMoved * yMoved);
 					bool swipedSideways = Mathf.Abs (xMoved) > Mathf.Abs (yMoved);
 
@@ -69,7 +70,7 @@ public class Dragging : MonoBehaviour{
 
 				}
 				else if (thisTouch.phase == TouchPhase.Ended) {
-					initTouch =  new Touch ();
+					initTouch.Remove(thisTouch.fingerId);
 					swiped = false;
 
 				}

@@ -33,6 +33,11 @@ public class UnityAds : MonoBehaviour
         rewardBasedVideoAdd.OnAdRewarded += HandlerOnRewarded;
     }
 
+    private void OnDestroy()
+    {
+        rewardBasedVideoAdd.OnAdRewarded -= HandlerOnRewarded;
+    }
+
     /// <summary>
     /// A missing AdsUnlock key reads as 0, so ads show. callback fires only on the Unity Ads path,
     /// not on the AdMob fallback.

@@ -33,6 +33,11 @@ public class UnityReward : MonoBehaviour
         rewardBasedVideoAdd.OnAdRewarded += HandlerOnRewarded;
     }
 
+    private void OnDestroy()
+    {
+        rewardBasedVideoAdd.OnAdRewarded -= HandlerOnRewarded;
+    }
+
     
     /// <summary>
     /// The Unity Ads result goes to callback, while an AdMob reward goes to HandlerOnRewarded.

@@ -21,13 +21,18 @@ public class admobRewardedVideo : MonoBehaviour
             // initialize Admob SDK
             MobileAds.Initialize(AppIDAdmob);
             // RewardBasedVideoAd is a shared instance, so the handler added below joins any others
-            // registered on it.
+            // registered on it until OnDestroy removes it.
             rewardBasedVideoAdd = RewardBasedVideoAd.Instance;
 
             AdRequest request = new AdRequest.Builder().Build();
             rewardBasedVideoAdd.LoadAd(request, AdmobRewardedId);
             rewardBasedVideoAdd.OnAdRewarded += HandlerOnRewarded;
         }
+    }
+
+    void OnDestroy()
+    {
+        rewardBasedVideoAdd.OnAdRewarded -= HandlerOnRewarded;
     }
 
     public void ShowVideoADD() {

@@ -77,6 +77,8 @@ namespace GoogleMobileAds.Api
         public void Show() => Console.WriteLine("[AdMob] banner shown: " + adUnitId);
 
         public void Hide() => Console.WriteLine("[AdMob] banner hidden: " + adUnitId);
+
+        public void Destroy() => Console.WriteLine("[AdMob] banner destroyed: " + adUnitId);
     }
 
     /// <summary>An ad loads when its ad unit id is set, and one show uses it up.</summary>
@@ -93,18 +95,19 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
 
-        /// <summary>Prints the ad, then raises the event for the handlers whose scene is still loaded.</summary>
+        /// <summary>Prints the ad, then raises the event for every handler still added to it.</summary>
         protected void Play(string kind, EventHandler<EventArgs> done)
         {
             loaded = false;
             Console.WriteLine("[AdMob] " + kind + " shown: " + adUnitId);
-            foreach (EventHandler<EventArgs> handler in done?.GetInvocationList() ?? new Delegate[0])
-            {
-                if (!(handler.Target is UnityEngine.Object owner && owner.destroyed))
-                {
-                    handler(this, EventArgs.Empty);
-                }
-            }
+            done?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Releases the ad: it can't be shown any more.</summary>
+        public void Destroy()
+        {
+            loaded = false;
+            Console.WriteLine("[AdMob] ad destroyed: " + adUnitId);
         }
     }
 

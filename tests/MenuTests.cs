@@ -92,6 +92,7 @@ public class MenuTests
     {
         string printed = Printed(() => Load("MainMenu", () => PlayerPrefs.SetInt("LevelNumber", 6)));
         Assert.Contains("[AdMob] banner shown", printed);
+        Assert.Contains("[AdMob] banner destroyed", Printed("click AdmobBanner ShowBannerAdd"));
         Assert.Equal("Win 2 more levels to unlock a new Car", Text("CarsUnlockText"));
         Assert.Equal("4", Text("Car25Ads"));
         Assert.False(Shown("Lock0"));

@@ -120,6 +120,7 @@ public class RaceTests
         Assert.Equal("0", Text("HealthText"));
         Assert.True(StaticVariables.levelFailed);
         Assert.False(Shown("Traffic0"));
+        Assert.False(Get<AutoMoveAndRotate>("Traffic1").enabled);
         Assert.False(Get<BoxCollider>("Car0").enabled);
     }
 
@@ -210,6 +211,7 @@ public class RaceTests
         Race(level: 3);
         Do("enter Car0 FinishLine", "wait 3.1", "click GameManager Next");
         Assert.True(Shown("NewCarUnlockedImage"));
+        Assert.False(Shown("LevelCompletedImage"));
         Assert.Equal("af_achievement_unlocked", LastEvent);
         Do("click GameManager Collect", "wait 0.2");
         Assert.Equal("MainMenu", ActiveScene);

@@ -59,6 +59,8 @@ public class RuleTests
         Do("enter Car0 FinishLine");
         Assert.Equal(0, PlayerPrefs.GetInt("LevelNumber"));
         Assert.Equal(events, AppsFlyer.trackedEvents.Count);
+        Do("click GameManager Restart");
+        Assert.Equal(51, PlayerPrefs.GetInt("LevelNumber"));
     }
 
     [Fact]
@@ -101,8 +103,9 @@ public class RuleTests
     [Fact]
     public void WithoutUnityAdsAdMobServesThenTheNotAvailablePanel()
     {
+        // Back from a race: the reward reaches only the scripts of the menu now loaded.
         Load("MainMenu");
-        Do("drag CarList " + 14 / 31f);
+        Do("click Carselection Play", "wait 1.6", "click GameManager MainMenu", "wait 0.2", "drag CarList " + 14 / 31f);
         Advertisement.Initialize("1234567", false);
         Assert.Contains("[AdMob] rewarded video shown", Printed("click Carselection ShowRewardedAd"));
         Assert.Equal(1, PlayerPrefs.GetInt("Car14"));

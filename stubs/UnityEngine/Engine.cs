@@ -231,9 +231,13 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The old scene's objects, coroutines and Invokes go; the new one is built, then woken.</summary>
+        /// <summary>The old scene's woken scripts get OnDestroy, then its objects, coroutines and Invokes go; the new one is built, then woken.</summary>
         internal static void Switch(Action build)
         {
+            foreach (MonoBehaviour behaviour in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.awoken).ToArray())
+            {
+                Guarded(() => Call(behaviour, "OnDestroy", null));
+            }
             foreach (GameObject gameObject in objects)
             {
                 gameObject.destroyed = true;

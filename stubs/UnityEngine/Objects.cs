@@ -62,8 +62,13 @@ namespace UnityEngine
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
+        /// <summary>As in Unity, an object of an unloaded scene can't be switched on or off.</summary>
         public void SetActive(bool value)
         {
+            if (destroyed)
+            {
+                throw new InvalidOperationException("The GameObject '" + name + "' has been destroyed but you are still trying to access it.");
+            }
             if (active == value)
             {
                 return;
@@ -101,9 +106,13 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
-        /// <summary>This object first, then its active children, depth first; disabled components count.</summary>
-        public T GetComponentInChildren<T>()
+        /// <summary>This object first, then its children, depth first; disabled components count, inactive objects only with includeInactive.</summary>
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
+            if (!includeInactive && !activeInHierarchy)
+            {
+                return default;
+            }
             T found = GetComponent<T>();
             if (found != null)
             {
@@ -111,13 +120,10 @@ namespace UnityEngine
             }
             foreach (Transform child in transform.children)
             {
-                if (child.gameObject.activeSelf)
+                found = child.gameObject.GetComponentInChildren<T>(includeInactive);
+                if (found != null)
                 {
-                    found = child.gameObject.GetComponentInChildren<T>();
-                    if (found != null)
-                    {
-                        return found;
-                    }
+                    return found;
                 }
             }
             return default;
@@ -164,7 +170,7 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
 
         internal Component CloneFor(GameObject owner)
         {

@@ -93,7 +93,7 @@ namespace UnityStandardAssets.Utility
         void Update()
         {
             // gameEnded is set three seconds after completion by StopGame; the oneTime flag lets
-            // the vip, rate or no-ads panel open only once.
+            // the level-completed image and the vip, rate or no-ads panel open only once.
             if (StaticVariables.gameEnded)
             {
                 movingObjects.GetComponentInChildren<AutoMoveAndRotate>().enabled = false;
@@ -102,11 +102,11 @@ namespace UnityStandardAssets.Utility
                 animTimer -= Time.deltaTime;
                 nos.GetComponentInChildren<AudioSource>().Stop();
                 canvas.GetComponentInChildren<Canvas>().renderMode = RenderMode.ScreenSpaceCamera;
-                levelCompletedImage.gameObject.SetActive(true);
 
                 if(!oneTime)
                 {
                     oneTime = true;
+                    levelCompletedImage.gameObject.SetActive(true);
 
                     if(PlayerPrefs.GetInt ("LevelNumber") == 5 || PlayerPrefs.GetInt ("LevelNumber") == 13 || PlayerPrefs.GetInt ("LevelNumber") == 22 || PlayerPrefs.GetInt ("LevelNumber") == 33 || PlayerPrefs.GetInt ("LevelNumber") == 41)
                     {
@@ -327,10 +327,10 @@ namespace UnityStandardAssets.Utility
         {
             UnityEngine.Time.timeScale = 1f;
             // LevelNumber was already advanced on completion, so restarting a won level steps it
-            // back to replay the same one.
+            // back to replay the same one; 0 after the wrap steps back to 51.
             if (showPreviousLevel)
             {
-                PlayerPrefs.SetInt("LevelNumber", PlayerPrefs.GetInt("LevelNumber") - 1);
+                PlayerPrefs.SetInt("LevelNumber", (PlayerPrefs.GetInt("LevelNumber") + 51) % 52);
             }
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 
@@ -488,6 +488,11 @@ namespace UnityStandardAssets.Utility
             mainCamera = Camera.main;
 
 
+        }
+
+        void OnDestroy()
+        {
+            rewardBasedVideoAdd.OnAdRewarded -= HandlerOnRewarded;
         }
 
         void StopGame()

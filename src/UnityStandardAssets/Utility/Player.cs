@@ -213,7 +213,7 @@ namespace UnityStandardAssets.Utility
                 {
                     if (healthSlider.value != healthSlider.maxValue)
                     {
-                        addedpower = healthSlider.value + 50;
+                        addedpower = Mathf.Min(healthSlider.value + 50, healthSlider.maxValue);
                         powerOnce = true;
                         powerTwice = true;
                     }

@@ -35,8 +35,9 @@ namespace UnityStandardAssets.Utility
 				once = true;
 				
 				 for (int i = 0; i < enemyCars.Length; i++) {
-              		  // Each enemy needs AutoMoveAndRotate in its children.
-              		  enemyCars [i].GetComponentInChildren<AutoMoveAndRotate> ().enabled = false;
+              		  // Each enemy needs AutoMoveAndRotate in its children; the car the player switched
+              		  // off on the failing hit is included.
+              		  enemyCars [i].GetComponentInChildren<AutoMoveAndRotate> (true).enabled = false;
                		 } 
 			}
 			
@@ -48,7 +49,7 @@ namespace UnityStandardAssets.Utility
 				
 				
 				 for (int i = 0; i < enemyCars.Length; i++) {
-              		  enemyCars [i].GetComponentInChildren<AutoMoveAndRotate> ().enabled = true;
+              		  enemyCars [i].GetComponentInChildren<AutoMoveAndRotate> (true).enabled = true;
                		 } 
 				}
         }
