@@ -102,7 +102,7 @@ namespace UnityStandardAssets.Utility
 
                     if (collision.gameObject.GetComponentInChildren<Player>().healthSlider.value <= 0)
                     {
-                        global::StaticVariables.levelFailed = true;
+                        StaticVariables.levelFailed = true;
                         healthText.text = "0";
                         levelFailSOund.Play();
                         // Dropping the collider and gravity keeps further hits from registering

@@ -325,7 +325,7 @@ namespace UnityStandardAssets.Utility
 
         public void Restart()
         {
-            UnityEngine.Time.timeScale = 1f;
+            Time.timeScale = 1f;
             // LevelNumber was already advanced on completion, so restarting a won level steps it
             // back to replay the same one; 0 after the wrap steps back to 51.
             if (showPreviousLevel)
@@ -386,7 +386,7 @@ namespace UnityStandardAssets.Utility
 
         public void MainMenu()
         {
-            UnityEngine.Time.timeScale = 1f;
+            Time.timeScale = 1f;
             StaticVariables.levelcompleted = false;
             StaticVariables.levelFailed = false;
             StaticVariables.loading = false;
@@ -404,7 +404,7 @@ namespace UnityStandardAssets.Utility
             }
 
             StaticVariables.levelFailed = false;
-            UnityEngine.Time.timeScale = 1f;
+            Time.timeScale = 1f;
             once = false;
             animTimer = 1f;
             tckCanvas[id].SetActive(true);
@@ -434,7 +434,7 @@ namespace UnityStandardAssets.Utility
         /// </summary>
         public IEnumerator StartDelay()
         {
-            UnityEngine.Time.timeScale = 0f;
+            Time.timeScale = 0f;
 
             float oneSecondPassed = Time.realtimeSinceStartup + 0.6f;
             float twoSecondPassed = Time.realtimeSinceStartup + 1.6f;
@@ -474,7 +474,7 @@ namespace UnityStandardAssets.Utility
             tckCanvas[id].SetActive(true);
             counterText.gameObject.SetActive(false);
             counterText.text = "3";
-            UnityEngine.Time.timeScale = 1f;
+            Time.timeScale = 1f;
             carSound.Play();
             // These tagged objects are looked up only after the countdown, so the fields stay
             // unset until then.
@@ -562,13 +562,13 @@ namespace UnityStandardAssets.Utility
             else if (result == ShowResult.Skipped)
             {
                 Debug.Log("VideoAddSkipped");
-                UnityEngine.Time.timeScale = 1f;
+                Time.timeScale = 1f;
             }
             else if (result == ShowResult.Failed)
             {
                 //this is called if something went wrong with the ad.
                 Debug.Log("ad showing failed");
-                UnityEngine.Time.timeScale = 1f;
+                Time.timeScale = 1f;
             }
 
 
@@ -577,7 +577,7 @@ namespace UnityStandardAssets.Utility
         public void NormalFlowGame()
         {
             //this is for continue playing the game after an advertismeen
-            UnityEngine.Time.timeScale = 1f;
+            Time.timeScale = 1f;
         }
 
         /// <summary>
