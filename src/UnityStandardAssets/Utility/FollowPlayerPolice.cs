@@ -45,19 +45,16 @@ namespace UnityStandardAssets.Utility
                   {
                       if(count == 0)
                       {
-                          float fristDistance = speed * Time.deltaTime;
-                          transform.position = Vector3.MoveTowards(transform.position, target.position, fristDistance);
+                          transform.position = Vector3.MoveTowards(transform.position, target.position, speed * Time.deltaTime);
                       }
                       else if(count >= 1)
                       {
-                          float secondDistance = speed * Time.deltaTime * 0.8f;
-                          transform.position = Vector3.MoveTowards(transform.position, target.position, secondDistance);
+                          transform.position = Vector3.MoveTowards(transform.position, target.position, speed * Time.deltaTime * 0.8f);
                       }
                   }
                   else
                   {
-                      float thirdDistance = speed * Time.deltaTime * sensitivity;
-                      transform.position += Vector3.right * thirdDistance;
+                      transform.position += Vector3.right * (speed * Time.deltaTime * sensitivity);
                   }
             }
             else

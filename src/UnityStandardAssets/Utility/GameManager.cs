@@ -518,8 +518,7 @@ namespace UnityStandardAssets.Utility
             Application.OpenURL(link);
 
 
-            string eventName = "af_rate";
-            AppsFlyer.trackRichEvent(eventName, new Dictionary<string, string>());
+            AppsFlyer.trackRichEvent("af_rate", new Dictionary<string, string>());
 
         }
 

@@ -83,8 +83,7 @@ namespace UnityStandardAssets.Utility
                 leftSkid.GetComponent<TrailRenderer>().material = brownishMaterial;
                 rightSkid.GetComponentInChildren<TrailRenderer>().material = brownishMaterial;
             }
-            GameObject[] dustEffect;
-            dustEffect = GameObject.FindGameObjectsWithTag("DustParticles");
+            GameObject[] dustEffect = GameObject.FindGameObjectsWithTag("DustParticles");
             if(envFarm.activeInHierarchy)
             {
                 for(int i=0;i< dustEffect.Length;i++)
@@ -147,8 +146,7 @@ namespace UnityStandardAssets.Utility
         }
         private void FixedUpdate()
         {
-            float distanceTraveled = Vector3.Distance(target.position, transform.position);
-            distanceSlider.value = distanceTraveled;
+            distanceSlider.value = Vector3.Distance(target.position, transform.position);
             if (StaticVariables.started)
             {
                 distanceText.text = distanceSlider.value + "m";
