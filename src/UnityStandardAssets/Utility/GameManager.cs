@@ -296,15 +296,15 @@ namespace UnityStandardAssets.Utility
                 }
 
                 //for next car:
-                int x = (PlayerPrefs.GetInt("LevelNumber") + 1) % 4;
+                int levelsWonSinceLastCar = (PlayerPrefs.GetInt("LevelNumber") + 1) % 4;
 
-                if (x == 0)
+                if (levelsWonSinceLastCar == 0)
                 {
                     levelsToUnlockCar.text = "Win 4 more levels to unlock a new Car";
                 }
                 else
                 {
-                    levelsToUnlockCar.text = "Win " + (4 - x) + " more levels to unlock a new Car";
+                    levelsToUnlockCar.text = "Win " + (4 - levelsWonSinceLastCar) + " more levels to unlock a new Car";
                 }
 
 

@@ -21,7 +21,7 @@ namespace UnityStandardAssets.Utility
         float getTimer;
         bool once,dontVibrate,moreCollision;
         bool powerOnce, powerTwice;
-        float addedpower;
+        float refillTarget;
         int counter;
         public Material reddishMaterial, yellowishMaterial, greyMaterail, brownishMaterial;
         public AudioSource skidSound;
@@ -119,7 +119,7 @@ namespace UnityStandardAssets.Utility
             }
             if (powerOnce || powerTwice)
             {
-                if (addedpower == healthSlider.value)
+                if (refillTarget == healthSlider.value)
                 {
                     powerOnce = false;
                     powerTwice = false;
@@ -211,7 +211,7 @@ namespace UnityStandardAssets.Utility
                 {
                     if (healthSlider.value != healthSlider.maxValue)
                     {
-                        addedpower = Mathf.Min(healthSlider.value + 50, healthSlider.maxValue);
+                        refillTarget = Mathf.Min(healthSlider.value + 50, healthSlider.maxValue);
                         powerOnce = true;
                         powerTwice = true;
                     }

@@ -9,7 +9,7 @@ namespace UnityStandardAssets.Utility
 		
 		int counter;
 		bool once;
-		bool againone;
+		bool restartedOnce;
 
         // Use this for initialization
         private void Start()
@@ -19,7 +19,7 @@ namespace UnityStandardAssets.Utility
             enemyCars = GameObject.FindGameObjectsWithTag("Enemies");
 			counter = 0;
 			once = false;
-			againone = false;
+			restartedOnce = false;
         }
 
 
@@ -41,11 +41,11 @@ namespace UnityStandardAssets.Utility
                		 } 
 			}
 			
-			if (StaticVariables.watchVideo && !againone)
+			if (StaticVariables.watchVideo && !restartedOnce)
 			{
 				
 				
-				againone = true;
+				restartedOnce = true;
 				
 				
 				 for (int i = 0; i < enemyCars.Length; i++) {
