@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class SceneAndURLLoader : MonoBehaviour
 {
-    #region Priavte Variables
+    #region Private Variables
 
     private PauseMenu m_PauseMenu;
 
